@@ -166,7 +166,9 @@ public static class Scenes
             songs.Add(new Music { songTitle = title, artistTitle = artist, songClip = AudioClip.Create(title, 44100 * 10, 2, 44100, false) });
         }
         Add<MusicHandler>(Obj("Music"), ("ssH", ssH), ("myNotification", notification), ("songs", songs));
-        Add<Screenshot_Script>(Obj("Screenshot"), ("notificationManager", notification));
+        NotificationManager shotNotification = Obj("ScreenshotNotification").AddComponent<NotificationManager>();
+        shotNotification.title = "Screenshot";
+        Add<Screenshot_Script>(Obj("Screenshot"), ("notificationManager", shotNotification));
 
         GameObject saves = Obj("SaveSystem");
         LvlSaveSystem levelSave = saves.AddComponent<LvlSaveSystem>();

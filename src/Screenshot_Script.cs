@@ -23,7 +23,7 @@ public class Screenshot_Script : MonoBehaviour
     void TakeScreenshot()
     {
         // Specify the folder to save the screenshot in
-        string folderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), screenshotFolderName);
+        string folderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures, Environment.SpecialFolderOption.Create), screenshotFolderName);
         DateTime time = DateTime.Now;
         // Adding ticks to the seconds keeps two quick presses within the same second from
         // producing the same file name.
