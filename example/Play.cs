@@ -49,14 +49,14 @@ public static class Play
                 default: Console.WriteLine("unknown command: " + w[0]); return;
             }
         }
-        catch (Exception e) when (e is not TargetInvocationException)
-        {
-            Console.WriteLine("cannot: " + string.Join(" ", w) + " (" + e.Message + ")");
-            return;
-        }
         catch (TargetInvocationException e)
         {
             Console.WriteLine("[exception] " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("cannot: " + string.Join(" ", w) + " (" + e.Message + ")");
+            return;
         }
         Engine.Frame();
     }

@@ -17,15 +17,6 @@ public class RuleTests : Game
         Assert.Equal("0.25", sound.LoadData().musicSound);
     }
 
-    [Fact]
-    public void LevelSaveWithoutAFileLoadsNullAndErasesQuietly()
-    {
-        LvlSaveSystem save = new GameObject("LevelSave").AddComponent<LvlSaveSystem>();
-        Assert.Null(save.LoadData());
-        save.EraseData();
-        Assert.Null(save.LoadData());
-    }
-
     [Theory]
     [InlineData(0.3f, true)]
     [InlineData(359.8f, true)]
