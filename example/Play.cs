@@ -73,11 +73,15 @@ public static class Play
                 target = list[index];
                 continue;
             }
-            object owner = Targets(target).First(t => t.GetType().GetField(field, Fields) != null);
-            target = owner.GetType().GetField(field, Fields).GetValue(owner);
+            (object owner, FieldInfo f) = FieldOf(target, field);
+            target = f.GetValue(owner);
         }
         return target;
     }
+
+    /// <summary>The first of a target's scripts that has the field, and the field.</summary>
+    private static (object, FieldInfo) FieldOf(object target, string field) =>
+        Targets(target).Select(t => (t, t.GetType().GetField(field, Fields))).First(pair => pair.Item2 != null);
 
     private static IEnumerable<object> Targets(object target) => target is GameObject go ? go.GetComponents<Component>() : new[] { target };
 
@@ -99,8 +103,7 @@ public static class Play
 
     private static void Set(string path, string field, string value)
     {
-        object owner = Targets(Resolve(path)).First(t => t.GetType().GetField(field, Fields) != null);
-        FieldInfo f = owner.GetType().GetField(field, Fields);
+        (object owner, FieldInfo f) = FieldOf(Resolve(path), field);
         f.SetValue(owner, Parse(value, f.FieldType));
     }
 
