@@ -38,8 +38,9 @@ public class MusicHandler : MonoBehaviour
 
     void Update()
     {
-        // Check if the current song has finished playing
-        if (!audioSource.isPlaying && songQueue.Count > 0)
+        // Check if the current song has finished playing; there is none until Start's delayed call
+        // plays the first.
+        if (audioSource.clip != null && !audioSource.isPlaying && songQueue.Count > 0)
         {
             PlayNextSong();
         }

@@ -46,7 +46,7 @@ public class PuzzleScript : MonoBehaviour
         isGold = chestGold;
         chestPos = chestPosition;
         chestNam = chestString;
-        int num = Random.Range(1, images.Count);
+        int num = Random.Range(0, images.Count);
 
         image.texture = images[num];
 

@@ -27,6 +27,7 @@ public class QuestManager : MonoBehaviour
             if (quest == questToRemove)
             {
                 quest.Complete();
+                quest.Save(Application.persistentDataPath + "/Quests/questSave_" + quest.ID + ".json");
                 quests.Remove(quest);
                 return;
             }
@@ -80,7 +81,8 @@ public class QuestManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Progress is written only on quit.
+    /// Progress is written on quit; a completed quest is written as it is removed, since it leaves
+    /// the list.
     /// </summary>
     private void OnApplicationQuit()
     {

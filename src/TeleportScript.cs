@@ -47,12 +47,11 @@ public class TeleportScript : MonoBehaviour
 
 
     /// <summary>
-    /// Stay re-checks, so accepting a quest while inside enables teleporting without re-entering;
-    /// this check doesn't test the Player tag.
+    /// Stay re-checks, so accepting a quest while inside enables teleporting without re-entering.
     /// </summary>
     private void OnTriggerStay2D(Collider2D collision)
     {
-        if (questHandler.isPlayingQuest() == true)
+        if (collision.tag == "Player" && questHandler.isPlayingQuest() == true)
         {
             isAllowed = true;
             hint_Panel.gameObject.SetActive(true);
@@ -64,13 +63,16 @@ public class TeleportScript : MonoBehaviour
 
 
     /// <summary>
-    /// Any collider leaving clears isAllowed and hides the hint.
+    /// The player leaving clears isAllowed and hides the hint.
     /// </summary>
     private void OnTriggerExit2D(Collider2D collision)
     {
-        isAllowed = false;
-        hint_Panel.gameObject.SetActive(false);
-        hint_Panel.gameObject.transform.position = new Vector3(0, 0, 0);
-        hint_TXT.text = "";
+        if (collision.tag == "Player")
+        {
+            isAllowed = false;
+            hint_Panel.gameObject.SetActive(false);
+            hint_Panel.gameObject.transform.position = new Vector3(0, 0, 0);
+            hint_TXT.text = "";
+        }
     }
 }

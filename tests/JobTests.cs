@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using TMPro;
@@ -107,6 +108,23 @@ public class JobTests : Game
         Assert.Contains("position = (0, 0, 0)", output);
         Assert.True(output.IndexOf("[destroyed] QuestGate") > output.IndexOf("[destroyed] QuestGiver"));
         Assert.Equal(new Vector3(30, 0, 0), Play.Find("Player").transform.position);
+
+        // Another collider in the trigger, here the ground, neither allows teleporting nor, leaving, stops it.
+        Run("Tutorial", "enter QuestGiver", "click QuestUI AcceptQuest", "exit QuestGiver");
+        Engine.Touch(Play.Find("Ground"), Play.Find("Teleport"));
+        Engine.Frame();
+        Engine.Press(KeyCode.E);
+        Engine.Frame();
+        Assert.Equal(new Vector3(0, 0, 0), Play.Find("Player").transform.position);
+        Engine.Leave(Play.Find("Ground"), Play.Find("Teleport"));
+        Engine.Frame();
+        Engine.Touch(Play.Find("Player"), Play.Find("Teleport"));
+        Engine.Touch(Play.Find("Ground"), Play.Find("Teleport"));
+        Engine.Frame();
+        Engine.Leave(Play.Find("Ground"), Play.Find("Teleport"));
+        Engine.Press(KeyCode.E);
+        Engine.Frame();
+        Assert.Equal(new Vector3(30, 0, 0), Play.Find("Player").transform.position);
     }
 
     [Fact]
@@ -121,6 +139,11 @@ public class JobTests : Game
         Assert.Equal(1, Script<PowerUps_Handler>("PowerUps").powerUpCount);
         Assert.Contains("isFrozen = False", output.Split("[hidden] Puzzle")[1]);
         Assert.DoesNotContain("[shown] Puzzle", output.Split("[hidden] Puzzle")[1]);
+
+        PuzzleScript puzzle = Script<PuzzleScript>("Puzzle");
+        ((List<Texture>)Field(puzzle, "images")).RemoveAt(1);
+        puzzle.StartGame(10, 20, false, new Vector3Int(2, 0, 0), "Chest");
+        Assert.Equal("Owl", Script<RawImage>("PuzzleImage").texture.name);
     }
 
     [Fact]
@@ -159,9 +182,10 @@ public class JobTests : Game
     public void MusicPlaysShuffledSongsAtTheSavedVolumeWithNotifications()
     {
         Run("Main Menu", "set MusicSlider value 0.3", "click MainMenu SaveValues");
-        string[] lines = Run("Tutorial", "wait 13.1").Split('\n');
+        string[] lines = Run("Tutorial", "wait 2.9", "show Music", "wait 20.2").Split('\n');
         string[] songs = lines.Where(l => l.StartsWith("[audio]")).ToArray();
         Assert.Equal(3, songs.Length);
+        Assert.True(System.Array.IndexOf(lines, songs[0]) > System.Array.IndexOf(lines, "Music"));
         Assert.All(songs, l => Assert.EndsWith("plays at volume 0.3", l));
         Assert.Equal(3, songs.Distinct().Count());
         Assert.Contains(lines, l => l.StartsWith("[notification] Now Playing: ") && l.Contains(" by "));

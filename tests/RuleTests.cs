@@ -50,6 +50,10 @@ public class RuleTests : Game
         Assert.Equal(30, Script<QuestManager>("QuestManager").quests[0].percentComplete);
         Assert.Contains("[destroyed] QuestGate", output);
         Assert.DoesNotContain("No save file found", output);
+
+        Run("Tutorial", "click QuestManager RemoveQuest QuestManager.quests.0");
+        Run("Tutorial");
+        Assert.True(Script<QuestManager>("QuestManager").quests[0].isComplete);
     }
 
     [Fact]
