@@ -25,12 +25,11 @@ public class MusicHandler : MonoBehaviour
 
         ssH.LoadData();
 
-        float tempSFX;
+        float tempMusic;
         // The music volume comes from musicSound; a value that fails to parse gives 0, which is
         // silent.
-        float.TryParse(ssH.loadedPlayer.musicSound, out tempSFX);
-        float tempVolume = tempSFX;
-        audioSource.volume = tempVolume;
+        float.TryParse(ssH.loadedPlayer.musicSound, out tempMusic);
+        audioSource.volume = tempMusic;
 
         ShuffleAndQueueSongs();
         Invoke("PlayNextSong", 3f);
